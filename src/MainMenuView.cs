@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Without the top panel, the main panel is recentred and its size matches its anchors.
+/// </summary>
+public class MainMenuView : MonoBehaviour 
+{
+    public bool showTopPanel;
+    void Awake()
+    {
+        if(!showTopPanel)
+        {
+            Destroy(GameObject.Find("PanelTop"));
+            GameObject.Find("PanelMain").GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+            GameObject.Find("PanelMain").GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
+        }
+    }
+}
