@@ -272,7 +272,7 @@ public class GameManager : MonoBehaviour {
            if (notMonstersFound.Count - MonstersFound.Count < 4)
            {
                scerets.text = "YOU FOUND " + (notMonstersFound.Count - MonstersFound.Count) + " / 5 SECRETS";
-               PlayerPrefs.SetInt("monster" + MonstersFound[num].name, 1);
+               PlayerPrefs.SetInt("monster" + notMonstersFound.IndexOf(MonstersFound[num]), 1);
                
            }
            else scerets.text = "YOU FOUND ALL SECRETS";

@@ -45,7 +45,7 @@ public class KeysManager : MonoBehaviour
         // The last door on the card key's path is the one that gets locked behind a normal key.
         DoorScript beforeNormalKeyN1 = cardKeyOwner.pathFromOperatingRoom.Last();
  
-        KeyScript normalKeyN1Owner = keys2.OrderBy(random => Random.Range(0.0f, 1.0f)).First(k => k.pathFromOperatingRoom.Length > 0);
+        KeyScript normalKeyN1Owner = keys2.OrderBy(random => Random.Range(0.0f, 1.0f)).First(k => k.pathFromOperatingRoom.Length > 0 && !k.pathFromOperatingRoom.Contains(beforeNormalKeyN1));
         beforeNormalKeyN1.locked = true;
         beforeNormalKeyN1.opensMe = normalKeyN1Owner;
  

@@ -92,8 +92,8 @@ public class MonsterMind : MonoBehaviour
     }
 
     /// <summary>
-    /// Only doors0 is ever added. With isTraversing false and a non-zero floor, the list stays
-    /// empty.
+    /// The floor-0 doors, key spots and hideouts. With isTraversing false and a non-zero floor, the
+    /// list stays empty.
     /// </summary>
     void GetAllRoutePoints(bool isTraversing)
     {
@@ -102,6 +102,8 @@ public class MonsterMind : MonoBehaviour
         if (isTraversing || myMainFloor == 0)
         {
             allThePossibleRoutePoints.AddRange(DoorsManager.Instance.doors0.Select(d => d.transform));
+            allThePossibleRoutePoints.AddRange(KeysManager.Instance.keys0.Select(k => k.transform));
+            allThePossibleRoutePoints.AddRange(HideoutManager.Instance.hideouts0);
         }
     }
 
@@ -155,6 +157,7 @@ public class MonsterMind : MonoBehaviour
                 myAgent.SetDestination(realHideoutInsideThisRoom.position);
                 currentActionTimer = newRouteSwitchPeriod;
                 constantLookUpTimer = lookUpPeriod;
+                return;
             }
             if (nurseStates[2])
             {

@@ -1,0 +1,6 @@
+public enum TextStyleType
+{
+    Title,
+    Button,
+    Label
+}
