@@ -34,7 +34,7 @@ public static class GameScene
         game.MonstersFound = new List<GameObject>();
         game.notMonstersFound = new List<GameObject>();
         for (int i = 1; i <= 6; i++) game.notMonstersFound.Add(Make.Ui(i < 6 ? "Secret" + i : "AllSecrets", hud.transform, i < 6 ? "secret " + i + " is somewhere here" : "every secret found", false));
-        game.notMonstersFoundint = new List<int> { 0, 0, 0, 0, 0, 0 };
+        game.notMonstersFoundint = new List<int> { 0, 0, 0, 0, 0 };
 
         tutorial.startGameHint = Make.Ui("HintStart", canvas, "Find the keys and get out; Use opens doors and hideouts", false);
         tutorial.doorLockedHint = Make.Ui("HintDoorLocked", canvas, "Locked doors need a key", false);
@@ -155,6 +155,7 @@ public static class GameScene
         DoorScript d1a = Door("Door1A", doors1, 8, 6, -1), d1b = Door("Door1B", doors1, 12, 10, 1), d1c = Door("Door1C", doors1, 15, 14, 1);
         DoorScript d0a = Door("Door0A", doors.floor0, 8, 6, -1), d0b = Door("Door0B", doors.floor0, 12, 10, 1);
         DoorScript d0c = Door("Door0C", doors.floor0, 8, 14, -1), d0d = Door("Door0D", doors.floor0, 5, 14, -1);
+        Door("Door2D", doors2, 12, 17, 1).lockedForever = true;
         DoorScript exit = Door("ExitDoor", doors.floor0, 10, 20, 1, true);
         exit.gameDoor = true;
         GameObject finish = Make.Obj("Exit", floors[0], 10, 0, 23);

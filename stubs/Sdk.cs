@@ -1,5 +1,5 @@
 // Stand-ins for the ad and analytics SDK: no ad is shown and nothing is sent; each call prints a
-// line, and the SDK reports it has loaded half a second after a listener is added.
+// line, and the SDK reports it has loaded a second after a listener is added.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +27,7 @@ public static class GBNHZinit
 
 public class GBNHZloader : MonoBehaviour
 {
-    float left = 0.5f;
+    float left = 1f;
 
     void Update()
     {
