@@ -57,13 +57,13 @@ public static class Play
     public static Transform Player { get { return GameObject.Find("Player").transform; } }
 
     /// <summary>
-    /// Walks the player (facing +z) in a straight line to x, z at full stick.
+    /// Walks the player in a straight line to x, z at full stick.
     /// </summary>
     public static string WalkTo(float x, float z)
     {
         Vector3 to = new Vector3(x, 0, z) - Player.position;
         float seconds = to.magnitude / (PlayerBoosters.Instance.speedUp_on ? 5f : 2.5f);
-        Vector3 dir = to.normalized;
+        Vector3 dir = Quaternion.Inverse(Player.rotation) * to.normalized;
         return Do(FormattableString.Invariant($"hold {dir.x} {dir.z}"), FormattableString.Invariant($"wait {seconds}"), "hold 0 0", "wait 0.1");
     }
 }
