@@ -48,6 +48,8 @@ public static class Play
         return output.ToString().Substring(from);
     }
 
+    public static string Output() { return output.ToString(); }
+
     public static string Show() { return Host.Show(); }
 
     public static GameObject Obj(string name) { return GameObject.Find(name); }
