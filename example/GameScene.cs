@@ -130,7 +130,7 @@ public static class GameScene
         GameObject[] keyModels = { Model("Key", prefabs, "key"), Model("BrassKey", prefabs, "brass key") };
         GameObject cardModel = Model("CardKey", prefabs, "card key");
 
-        Transform[] floors = { Make.Obj("Floor0", null, 60).transform, Make.Obj("Floor1", null, 30).transform, Make.Obj("Floor2", null, 0).transform };
+        Transform[] floors = { Make.Obj("Floor0", null, 30).transform, Make.Obj("Floor1", null, 0, 0, 30).transform, Make.Obj("Floor2", null).transform };
         FloorsManager floorsManager = Make.Obj("FloorsManager", null).AddComponent<FloorsManager>();
         floorsManager.floors = floors.Select(t => t.gameObject).ToArray();
         for (int i = 0; i < 3; i++)
@@ -139,10 +139,10 @@ public static class GameScene
             Lamp("Lamp" + i + "A", floors[i], 10, 6);
             Lamp("Lamp" + i + "B", floors[i], 10, 14);
         }
-        Stairs("Stairs21", 25, false, true, true);
-        Stairs("Stairs10", 55, true, true, false);
-        Stairs("Floor0Hall", 62, true, false, false);
-        Stairs("Floor2Hall", 18, false, false, true);
+        Stairs("Stairs21", 10, 26, 20, 2, false, true, true);
+        Stairs("Floor1Hall", 10, 31, 20, 1, false, true, false);
+        Stairs("Stairs10", 25, 25, 2, 50, true, true, false);
+        Stairs("Floor0Hall", 29, 10, 1, 20, true, false, false);
 
         DoorsManager doors = Make.Obj("DoorsManager", null).AddComponent<DoorsManager>();
         doors.door_open = new AudioClip("door_open");
@@ -151,12 +151,12 @@ public static class GameScene
         doors.unlock_door = new AudioClip("unlock_door");
         Transform doors2 = Make.Obj("Doors", floors[2]).transform, doors1 = Make.Obj("Doors", floors[1]).transform;
         doors.floor0 = Make.Obj("Doors", floors[0]).transform;
-        DoorScript d2a = Door("Door2A", doors2, 8, 6, -1), d2b = Door("Door2B", doors2, 12, 12, 1), d2c = Door("Door2C", doors2, 8, 16, -1);
+        DoorScript d2a = Door("Door2A", doors2, 8, 6, -1), d2b = Door("Door2B", doors2, 12, 8, 1), d2c = Door("Door2C", doors2, 8, 16, -1);
         DoorScript d1a = Door("Door1A", doors1, 8, 6, -1), d1b = Door("Door1B", doors1, 12, 10, 1), d1c = Door("Door1C", doors1, 15, 14, 1);
         DoorScript d0a = Door("Door0A", doors.floor0, 8, 6, -1), d0b = Door("Door0B", doors.floor0, 12, 10, 1);
-        DoorScript d0c = Door("Door0C", doors.floor0, 8, 14, -1), d0d = Door("Door0D", doors.floor0, 5, 14, -1);
-        Door("Door2D", doors2, 12, 17, 1).lockedForever = true;
-        DoorScript exit = Door("ExitDoor", doors.floor0, 10, 20, 1, true);
+        DoorScript d0c = Door("Door0C", doors.floor0, 8, 14, -1), d0d = Door("Door0D", doors.floor0, 1, 14, 1);
+        Door("Door2D", doors2, 8, 11, -1).lockedForever = true;
+        DoorScript exit = Door("ExitDoor", doors.floor0, 10, 20, 2, true);
         exit.gameDoor = true;
         GameObject finish = Make.Obj("Exit", floors[0], 10, 0, 23);
         Make.Box(finish, 3, 3, 2, true, "Finish");
@@ -169,15 +169,15 @@ public static class GameScene
         keys.floor1 = Make.Obj("Keys", floors[1]).transform;
         keys.floor0 = Make.Obj("Keys", floors[0]).transform;
         KeySpot("KeySpot2A", keys.floor2, 4, 6, d2a);
-        KeySpot("KeySpot2B", keys.floor2, 16, 12, d2b);
-        KeySpot("KeySpot2C", keys.floor2, 10, 19);
+        KeySpot("KeySpot2B", keys.floor2, 16, 8, d2b);
+        KeySpot("KeySpot2C", keys.floor2, 16, 14);
         KeySpot("KeySpot1A", keys.floor1, 4, 6, d1a);
         KeySpot("KeySpot1B", keys.floor1, 16, 9, d1b);
         KeySpot("KeySpot1C", keys.floor1, 17, 16, d1b, d1c);
         KeySpot("KeySpot1D", keys.floor1, 10, 18);
         KeySpot("KeySpot0A", keys.floor0, 4, 6, d0a);
         KeySpot("KeySpot0B", keys.floor0, 16, 10, d0b);
-        KeySpot("KeySpot0C", keys.floor0, 2, 14, d0c, d0d);
+        KeySpot("KeySpot0C", keys.floor0, 3, 14, d0c, d0d);
         KeySpot("KeySpot0D", keys.floor0, 10, 4);
 
         HideoutManager hideouts = Make.Obj("HideoutManager", null).AddComponent<HideoutManager>();
@@ -187,14 +187,14 @@ public static class GameScene
         Hideout("Wardrobe0B", hideouts.floor0, 17, 12, d0b, 1);
 
         MonstersManager monsters = Make.Obj("MonstersManager", null).AddComponent<MonstersManager>();
-        MonsterGreet nurse = Monster("Nurse", floors[2], 10, 19, true);
+        MonsterGreet nurse = Monster("Nurse", floors[2], 14, 18, true);
         MonsterGreet neighbour = Monster("Neighbour", floors[2], 4, 16, false);
         monsters.floor2 = new[] { nurse, neighbour };
-        GameObject special = Make.Obj("GirlGreetSpecial", floors[2], 10, 0, 19);
+        GameObject special = Make.Obj("GirlGreetSpecial", floors[2], 14, 0, 18);
         GirlGreetSpecial girl = special.AddComponent<GirlGreetSpecial>();
         special.AddComponent<AudioSource>().clip = new AudioClip("girl_laugh");
-        GameObject wake = Make.Obj("WakeUpZone", floors[2], 16, 0, 2);
-        Make.Box(wake, 2, 3, 4, true);
+        GameObject wake = Make.Obj("WakeUpZone", floors[2], 10, 0, 22);
+        Make.Box(wake, 4, 3, 1.5f, true);
         wake.AddComponent<MonsterWakeUp>().correspondents = new Triggerable[] { nurse, neighbour, d2c, girl };
     }
 
@@ -222,10 +222,10 @@ public static class GameScene
         lamp.AddComponent<Text>().text = "lamp";
     }
 
-    static void Stairs(string name, float x, bool floor0, bool floor1, bool floor2)
+    static void Stairs(string name, float x, float z, float sizeX, float sizeZ, bool floor0, bool floor1, bool floor2)
     {
-        GameObject stairs = Make.Obj(name, null, x, 0, 2);
-        Make.Box(stairs, 1, 3, 4, true);
+        GameObject stairs = Make.Obj(name, null, x, 0, z);
+        Make.Box(stairs, sizeX, 3, sizeZ, true);
         FloorTrigger trigger = stairs.AddComponent<FloorTrigger>();
         trigger.floor0 = floor0;
         trigger.floor1 = floor1;
@@ -233,7 +233,7 @@ public static class GameScene
     }
 
     /// <summary>
-    /// A door across a side room's doorway; side is -1 for a room west of the corridor, 1 east.
+    /// A door across a room's doorway; side is -1 for a room west of it, 1 east, 2 north.
     /// </summary>
     static DoorScript Door(string name, Transform parent, float x, float z, int side, bool twoLeaves = false)
     {
@@ -248,8 +248,9 @@ public static class GameScene
             script.doorNegative = Make.Obj(name + "LeafB", door.transform, 0, 0, 0.5f, side > 0 ? 270 : 90).transform;
             script.doorNegative.gameObject.AddComponent<AudioSource>();
         }
-        Make.Box(Make.Obj("DoorIn", door.transform, side, 0, 0), 1, 3, 2.5f, true, "DoorIn");
-        Make.Box(Make.Obj("DoorOut", door.transform, -side, 0, 0), 1, 3, 2.5f, true, "DoorOut");
+        Vector3 inside = side == 2 ? new Vector3(0, 0, 1) : new Vector3(side, 0, 0);
+        Make.Box(Make.Obj("DoorIn", door.transform, inside.x, 0, inside.z), side == 2 ? 2.5f : 1, 3, side == 2 ? 1 : 2.5f, true, "DoorIn");
+        Make.Box(Make.Obj("DoorOut", door.transform, -inside.x, 0, -inside.z), side == 2 ? 2.5f : 1, 3, side == 2 ? 1 : 2.5f, true, "DoorOut");
         return script;
     }
 

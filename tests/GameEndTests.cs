@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,18 +8,23 @@ public class GameEndTests
     static string Win()
     {
         Play.WalkTo(10, 8);
-        return Play.WalkTo(70, 22.5f);
+        return Play.WalkTo(40, 22.5f);
     }
 
     /// <summary>
-    /// On seed 3 the neighbour is in charge and catches a player who walks up the corridor after
-    /// waking it; returns once the game-over sound has played.
+    /// Wakes the monster and walks towards it until it catches the player; returns once the
+    /// game-over sound has played.
     /// </summary>
     static string GetCaught()
     {
-        Play.StartGame("--seed", "3");
-        string output = Play.Do("hold 1 0", "wait 2.6", "hold -1 0", "wait 2.6", "hold 0 1");
-        for (int i = 0; i < 200 && !output.Contains("game_over_1"); i++) output += Play.Do("wait 0.1");
+        Play.StartGame();
+        string output = Play.WalkTo(10, 22.5f);
+        Transform monster = UnityEngine.Object.FindObjectOfType<MonsterMind>().transform;
+        for (int i = 0; i < 200 && !output.Contains("game_over_1"); i++)
+        {
+            Vector3 to = Quaternion.Inverse(Play.Player.rotation) * (monster.position - Play.Player.position).normalized;
+            output += Play.Do(FormattableString.Invariant($"hold {to.x} {to.z}"), "wait 0.1");
+        }
         return output + Play.Do("hold 0 0");
     }
 

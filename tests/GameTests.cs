@@ -96,8 +96,8 @@ public class GameTests
         string output = Play.WalkTo(key.transform.position.x, key.transform.position.z);
         Assert.Contains("[sound] KeyPickUpSound: key_pickup", output);
         Assert.True(key.isPickedUp);
-        Play.WalkTo(10, 17);
-        Play.WalkTo(10.8f, 17);
+        Play.WalkTo(10, 11);
+        Play.WalkTo(9.2f, 11);
         output = Play.Do("click Use", "wait 1");
         Assert.Contains("[sound] Door2DLeaf: locked_door", output);
         Assert.Contains("HintDoorLocked", Play.Show());
@@ -128,8 +128,8 @@ public class GameTests
         Assert.Null(Play.Obj("Reveal"));
 
         Play.WalkTo(10, 8);
-        Play.WalkTo(76, 11.5f);
+        Play.WalkTo(46, 11.5f);
         Play.Do("click Use", "wait 1.5", "click Reveal", "wait 1.5");
-        Assert.Equal(new Vector3(77, 1.6f, 14).ToString(), Camera.main.transform.position.ToString());
+        Assert.Equal(new Vector3(47, 1.6f, 14).ToString(), Camera.main.transform.position.ToString());
     }
 }
