@@ -159,7 +159,7 @@ public static class GameScene
         DoorScript exit = Door("ExitDoor", doors.floor0, 10, 20, 2, true);
         exit.gameDoor = true;
         GameObject finish = Make.Obj("Exit", floors[0], 10, 0, 23);
-        Make.Box(finish, 3, 3, 2, true, "Finish");
+        Make.Box(finish, 3, 0.5f, 2, true, "Finish");
 
         KeysManager keys = Make.Obj("KeysManager", null).AddComponent<KeysManager>();
         keys.normalKeyPrefabs = keyModels;
@@ -194,7 +194,7 @@ public static class GameScene
         GirlGreetSpecial girl = special.AddComponent<GirlGreetSpecial>();
         special.AddComponent<AudioSource>().clip = new AudioClip("girl_laugh");
         GameObject wake = Make.Obj("WakeUpZone", floors[2], 10, 0, 22);
-        Make.Box(wake, 4, 3, 1.5f, true);
+        Make.Box(wake, 4, 0.5f, 1.5f, true);
         wake.AddComponent<MonsterWakeUp>().correspondents = new Triggerable[] { nurse, neighbour, d2c, girl };
     }
 
@@ -225,7 +225,7 @@ public static class GameScene
     static void Stairs(string name, float x, float z, float sizeX, float sizeZ, bool floor0, bool floor1, bool floor2)
     {
         GameObject stairs = Make.Obj(name, null, x, 0, z);
-        Make.Box(stairs, sizeX, 3, sizeZ, true);
+        Make.Box(stairs, sizeX, 0.5f, sizeZ, true);
         FloorTrigger trigger = stairs.AddComponent<FloorTrigger>();
         trigger.floor0 = floor0;
         trigger.floor1 = floor1;
@@ -238,7 +238,7 @@ public static class GameScene
     static DoorScript Door(string name, Transform parent, float x, float z, int side, bool twoLeaves = false)
     {
         GameObject door = Make.Obj(name, parent, x, 0, z);
-        Make.Box(door, 3, 3, 3, true, "Door");
+        Make.Box(door, 3, 0.5f, 3, true, "Door");
         DoorScript script = door.AddComponent<DoorScript>();
         script.doorPositive = Make.Obj(name + "Leaf", door.transform, 0, 0, -0.5f, side > 0 ? 270 : 90).transform;
         script.doorPositive.gameObject.AddComponent<AudioSource>();
@@ -248,9 +248,9 @@ public static class GameScene
             script.doorNegative = Make.Obj(name + "LeafB", door.transform, 0, 0, 0.5f, side > 0 ? 270 : 90).transform;
             script.doorNegative.gameObject.AddComponent<AudioSource>();
         }
-        Vector3 inside = side == 2 ? new Vector3(0, 0, 1) : new Vector3(side, 0, 0);
-        Make.Box(Make.Obj("DoorIn", door.transform, inside.x, 0, inside.z), side == 2 ? 2.5f : 1, 3, side == 2 ? 1 : 2.5f, true, "DoorIn");
-        Make.Box(Make.Obj("DoorOut", door.transform, -inside.x, 0, -inside.z), side == 2 ? 2.5f : 1, 3, side == 2 ? 1 : 2.5f, true, "DoorOut");
+        Vector3 inside = side == 2 ? new Vector3(0, 0, 0.8f) : new Vector3(side * 0.8f, 0, 0);
+        Make.Box(Make.Obj("DoorIn", door.transform, inside.x, 0, inside.z), side == 2 ? 2.5f : 0.8f, 0.5f, side == 2 ? 0.8f : 2.5f, true, "DoorIn");
+        Make.Box(Make.Obj("DoorOut", door.transform, -inside.x, 0, -inside.z), side == 2 ? 2.5f : 0.8f, 0.5f, side == 2 ? 0.8f : 2.5f, true, "DoorOut");
         return script;
     }
 
@@ -258,7 +258,7 @@ public static class GameScene
     {
         GameObject spot = Make.Obj(name, parent, x, 0, z);
         spot.AddComponent<KeyScript>().pathFromOperatingRoom = path;
-        Make.Box(spot, 1, 2, 1, true);
+        Make.Box(spot, 1, 0.5f, 1, true);
         spot.AddComponent<Text>().text = "something lies here";
     }
 
@@ -271,7 +271,7 @@ public static class GameScene
         GameObject hideout = Make.Obj(name, parent, x, 0, z);
         HideoutScript script = hideout.AddComponent<HideoutScript>();
         script.nearestDoor = nearest;
-        Make.Box(hideout, 2, 3, 2, true, "Hideout");
+        Make.Box(hideout, 2, 0.5f, 2, true, "Hideout");
         Transform leaf = Make.Obj(name + "Door", hideout.transform, 0, 1, -0.8f).transform;
         script.routeIn = Make.Obj("In", hideout.transform).transform;
         Point("In1", script.routeIn, 0, -0.9f, 0, leaf, true);
@@ -344,7 +344,7 @@ public static class GameScene
         MonsterTriggers monsterTriggers = triggers.AddComponent<MonsterTriggers>();
         monsterTriggers.distanceRay = 1.5f;
         monsterTriggers.heightRay = 1;
-        Make.Box(triggers, 0.8f, 2, 0.8f, true);
+        Make.Box(triggers, 0.8f, 0.5f, 0.8f, true);
 
         MonsterGreet greet = body.AddComponent<MonsterGreet>();
         greet.brain = mind;

@@ -61,11 +61,11 @@ public static class Play
     /// <summary>
     /// Walks the player in a straight line to x, z at full stick.
     /// </summary>
-    public static string WalkTo(float x, float z)
+    public static string WalkTo(float x, float z, float push = 1)
     {
         Vector3 to = new Vector3(x, 0, z) - Player.position;
-        float seconds = to.magnitude / (PlayerBoosters.Instance.speedUp_on ? 5f : 2.5f);
-        Vector3 dir = Quaternion.Inverse(Player.rotation) * to.normalized;
+        float seconds = to.magnitude / (PlayerBoosters.Instance.speedUp_on ? 5f : 2.5f) / push;
+        Vector3 dir = Quaternion.Inverse(Player.rotation) * to.normalized * push;
         return Do(FormattableString.Invariant($"hold {dir.x} {dir.z}"), FormattableString.Invariant($"wait {seconds}"), "hold 0 0", "wait 0.1");
     }
 }
