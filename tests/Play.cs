@@ -21,6 +21,7 @@ public static class Play
         Application.companyName = Application.productName = Application.bundleIdentifier = GBNHZinit.privacyPolicyUrl = "";
         output = new StringWriter();
         Console.SetOut(output);
+        UnityEngine.Random.InitState(1);
         Host.Start(args.Length > 0 ? args : new[] { "--seed", "1" });
     }
 
