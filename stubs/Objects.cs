@@ -27,13 +27,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : class
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-            {
-                if (!go.activeInHierarchy) continue;
-                T t = go.GetComponent<T>();
-                if (t != null) return t;
-            }
-            return null;
+            return FindObjectsOfType<T>().FirstOrDefault();
         }
 
         public static T[] FindObjectsOfType<T>() where T : class

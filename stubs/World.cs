@@ -29,7 +29,7 @@ namespace UnityEngine
 
         static List<Collider> Active()
         {
-            return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
         }
 
         static bool Overlap(Bounds a, Bounds b)
@@ -89,7 +89,7 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").SelectMany(g => g.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
+            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
         }
     }
 
