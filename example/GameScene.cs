@@ -7,7 +7,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The "Game" scene as its scene file would hold it: three floors side by side (floor 2 at x 0-20,
-/// floor 1 at x 30-50, floor 0 at x 60-80), each with a corridor along z at local x 10.
+/// z 0-20, floor 1 north of it at z 30-50, floor 0 east of it at x 30-50), each with a corridor
+/// along z at local x 10.
 /// </summary>
 public static class GameScene
 {

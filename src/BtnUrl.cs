@@ -248,6 +248,10 @@ public class BtnUrl : MonoBehaviour
 					empty = "https://play.google.com/store/apps/developer?id=Publisher13";
 					break;
 
+					case "melvevan":
+					empty = "https://play.google.com/store/apps/developer?id=Publisher14";
+					break;
+
 					case "melleto":
 					empty = "https://play.google.com/store/apps/developer?id=Publisher15";
 					break;

@@ -164,7 +164,7 @@ public class HideoutScript : MonoBehaviour
                     if (!inPoints[step].isPositiveTurn) albl *= -1;
 
                     inPoints[step].correspondingDoor.localRotation =
-                        Quaternion.Lerp(rot, Quaternion.Euler(rot.x, albl, rot.z), progress);
+                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, albl, rot.eulerAngles.z), progress);
                 }
                 else
                 {
@@ -207,7 +207,7 @@ public class HideoutScript : MonoBehaviour
                     if (!finalOutPoints[step].isPositiveTurn) albl *= -1;
 
                     finalOutPoints[step].correspondingDoor.localRotation =
-                        Quaternion.Lerp(rot, Quaternion.Euler(rot.x, albl, rot.z), progress);
+                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, albl, rot.eulerAngles.z), progress);
                 }
                 else
                 {

@@ -116,6 +116,7 @@ public class MonsterMind : MonoBehaviour
         if(Vector3.Distance(player.position, transform.position) < noticeSoundDistance)
         {
             Debug.Log("Monster hears your step");
+            isRelaxing = false;
             isChasingPlayer = true;
             currentActionTimer = checkPlayerWhileChasingPeriod;
             myAgent.speed = chaseSpeed;
@@ -200,6 +201,7 @@ public class MonsterMind : MonoBehaviour
                         // The nurse narrows the candidates to hideouts only. No hideout at all
                         // restarts her sequence.
                         potentialTargets = allThePossibleRoutePoints.Where(point => !point.GetComponent<DoorScript>() && point.GetComponent<KeyScript>() == null && point.GetComponent<HideoutScript>() != null && point.GetComponent<HideoutScript>().nearestDoor == particularDoorForNewRoute);
+                        targetPoint = null;
                         if (potentialTargets.Count() > 0)
                         {
                             targetPoint = potentialTargets.OrderBy(random => UnityEngine.Random.Range(0f, 1f)).First();
@@ -311,6 +313,7 @@ public class MonsterMind : MonoBehaviour
 
                 if (currentActionTimer <= 0f)
                 {
+                    currentActionTimer = checkPlayerWhileChasingPeriod;
                     CheckIfSeePlayer();
                 }
             }
@@ -318,7 +321,7 @@ public class MonsterMind : MonoBehaviour
             // With no path left, the monster has reached the last known spot. At a closed door
             // seen from outside it either waits timeToOpenDoorWhileChasing and then opens it, or
             // pauses 3 s as a fake.
-            if (!myAgent.hasPath)
+            if (!myAgent.hasPath && !myAgent.pathPending)
             {
                 isChasingPlayer = false;
                 if (myTriggers.approachingTheDoorFromOutside && !myTriggers.isDoorOpened && opensDoorWhileChasing)
@@ -380,6 +383,7 @@ public class MonsterMind : MonoBehaviour
         {
             myTriggers.DoorInteract(false);
             Relax(1);
+            return;
         }
 
         // Only one roll per door until another door is approached. The 0.001 threshold skips the
@@ -403,6 +407,7 @@ public class MonsterMind : MonoBehaviour
             openDoorWhichAlreadyInspecting = myTriggers.GetTheDoor();
             particularDoorForNewRoute = myTriggers.GetTheDoor();
             Relax(1);
+            return;
         }
 
         // Sight is checked every lookUpPeriod while patrolling. Returning skips the rest of the

@@ -99,7 +99,7 @@ public class PlayerAudio : MonoBehaviour
             gameOverSounds.Stop();
         }
         gameOverSounds.PlayOneShot(GameManager.Instance.gameLevel != 3 ? levelComplete : gameComplete);
-        gameOverTimer = 1f;
+        gameOverTimer = 0;
     }
 
     public void PlayBooster(int index)

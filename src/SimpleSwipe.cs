@@ -59,6 +59,7 @@ public class SimpleSwipe : MonoBehaviour
 				// Release turns the component off, so SetIsOn(true) is needed before the next
 				// swipe.
 				isOn = false;
+				b = false;
    				  dy = 0;
 	    			dx = 0;
 			}

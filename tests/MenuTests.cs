@@ -114,6 +114,8 @@ public class MenuTests
         output = Play.Do("click Store", "click MoreGames");
         Assert.Contains("[url] http://www.amazon.com/gp/mas/dl/android?p=com.example.escape", output);
         Assert.Contains("[url] http://www.amazon.com/s/ref=bl_sr_mobile-apps", output);
+        Play.Start("--company", "Melvevan");
+        Assert.Contains("[url] https://play.google.com/store/apps/developer?id=Publisher14", Play.Do("click MoreGames"));
         Play.Start("--company", "Nobody Known");
         Assert.Contains("[url] \n", Play.Do("click MoreGames"));
     }

@@ -137,16 +137,23 @@ public class MonsterTests
         Play.Player.position = new Vector3(40, 0, 4);
         Assert.Contains("Monster hears your step", Play.Do("hold 0 1", "wait 0.5", "hold 0 0"));
         Assert.Equal(monster.chaseSpeed, monster.GetComponent<NavMeshAgent>().speed);
+
+        NavMeshAgent agent = Place(monster, 40, 2, 40, 1.8f);
+        Play.Player.position = new Vector3(40, 0, 5);
+        Play.Do("wait 0.3");
+        Assert.Contains("Monster hears your step", Play.WalkTo(40, 6.5f));
+        Play.Do("wait 1.5");
+        Assert.Equal(monster.chaseSpeed, agent.speed);
     }
 
     /// <summary>
-    /// The player is seen at door 0A from the corridor and then steps out of sight: the chase ends
-    /// at the closed door, seen from outside.
+    /// The player is seen at door 0A (or the door at z) from the corridor and then steps out of
+    /// sight: the chase ends at the closed door, seen from outside.
     /// </summary>
-    static string ChaseToDoor(MonsterMind monster)
+    static string ChaseToDoor(MonsterMind monster, float z = 6)
     {
-        Play.Player.position = new Vector3(38, 0, 6);
-        Place(monster, 42, 6, 38, 6);
+        Play.Player.position = new Vector3(38, 0, z);
+        Place(monster, 42, z, 38, z);
         Play.Do("wait 1.1");
         Play.Player.position = new Vector3(48, 0, 18);
         return Play.Do("wait 3.5");
@@ -168,6 +175,10 @@ public class MonsterTests
         output = ChaseToDoor(monster) + Play.Do("wait 3");
         Assert.DoesNotContain("Door0ALeaf: door_open", output);
         Assert.False(door.isOpened);
+
+        output = ChaseToDoor(Wake("Nurse"), 14) + Play.Do("wait 2");
+        Assert.Contains("[sound] Door0CLeaf: door_open", output);
+        Assert.Contains("сброс медсестры, причина: в помещении нет укрытий", output);
     }
 
     [Fact]
