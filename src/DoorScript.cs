@@ -29,9 +29,9 @@ public class DoorScript : Triggerable
 
 	public KeyScript opensMe;
 
-	private float door1_0;
+	private float negativeStartY;
 
-	private float door2_0;
+	private float positiveStartY;
 
 	/// <summary>
 	/// Degrees opened so far, from 0 to max; shared by both leaves.
@@ -50,12 +50,12 @@ public class DoorScript : Triggerable
 		if (this.doorNegative != null)
 		{
 			this.soundDoor.Add(this.doorNegative.GetComponent<AudioSource>());
-			this.door1_0 = this.doorNegative.localRotation.eulerAngles.y;
+			this.negativeStartY = this.doorNegative.localRotation.eulerAngles.y;
 		}
 		if (this.doorPositive != null)
 		{
 			this.soundDoor.Add(this.doorPositive.GetComponent<AudioSource>());
-			this.door2_0 = this.doorPositive.localRotation.eulerAngles.y;
+			this.positiveStartY = this.doorPositive.localRotation.eulerAngles.y;
 		}
 		this.relative = 0f;
 	}
@@ -64,21 +64,21 @@ public class DoorScript : Triggerable
 	{
 		if (this.inProcess)
 		{
-			Vector3 zero = Vector3.zero;
-			Vector3 zero2 = Vector3.zero;
+			Vector3 negativeAngles = Vector3.zero;
+			Vector3 positiveAngles = Vector3.zero;
 			if (this.doorNegative != null)
 			{
-				zero = this.doorNegative.localRotation.eulerAngles;
+				negativeAngles = this.doorNegative.localRotation.eulerAngles;
 			}
 			if (this.doorPositive != null)
 			{
-				zero2 = this.doorPositive.localRotation.eulerAngles;
+				positiveAngles = this.doorPositive.localRotation.eulerAngles;
 			}
 			if (this.isOpened)
 			{
 				if (this.doorNegative != null)
 				{
-					float y = zero.y - Time.deltaTime * this.speed;
+					float negativeY = negativeAngles.y - Time.deltaTime * this.speed;
 					// When the negative leaf exists only it advances relative, so the positive
 					// leaf below must not add to it a second time.
 					this.relative += Time.deltaTime * this.speed;
@@ -86,56 +86,56 @@ public class DoorScript : Triggerable
 					{
 						// Snaps the leaf to exactly max from its starting angle so a frame's
 						// overshoot does not build up.
-						y = this.door1_0 - this.max;
+						negativeY = this.negativeStartY - this.max;
 						this.relative = this.max;
 						this.inProcess = false;
 					}
-					this.doorNegative.localRotation = Quaternion.Euler(zero.x, y, zero.z);
+					this.doorNegative.localRotation = Quaternion.Euler(negativeAngles.x, negativeY, negativeAngles.z);
 				}
 				if (this.doorPositive != null)
 				{
-					float y2 = zero2.y + Time.deltaTime * this.speed;
+					float positiveY = positiveAngles.y + Time.deltaTime * this.speed;
 					if (this.doorNegative == null)
 					{
 						this.relative += Time.deltaTime * this.speed;
 					}
 					if (this.relative > this.max)
 					{
-						y2 = this.door2_0 + this.max;
+						positiveY = this.positiveStartY + this.max;
 						this.relative = this.max;
 						this.inProcess = false;
 					}
-					this.doorPositive.localRotation = Quaternion.Euler(zero2.x, y2, zero2.z);
+					this.doorPositive.localRotation = Quaternion.Euler(positiveAngles.x, positiveY, positiveAngles.z);
 				}
 			}
 			else
 			{
 				if (this.doorNegative != null)
 				{
-					float y3 = zero.y + Time.deltaTime * this.speed;
+					float negativeY = negativeAngles.y + Time.deltaTime * this.speed;
 					this.relative -= Time.deltaTime * this.speed;
 					if (this.relative < 0f)
 					{
-						y3 = this.door1_0;
+						negativeY = this.negativeStartY;
 						this.relative = 0f;
 						this.inProcess = false;
 					}
-					this.doorNegative.localRotation = Quaternion.Euler(zero.x, y3, zero.z);
+					this.doorNegative.localRotation = Quaternion.Euler(negativeAngles.x, negativeY, negativeAngles.z);
 				}
 				if (this.doorPositive != null)
 				{
-					float y4 = zero2.y - Time.deltaTime * this.speed;
+					float positiveY = positiveAngles.y - Time.deltaTime * this.speed;
 					if (this.doorNegative == null)
 					{
 						this.relative -= Time.deltaTime * this.speed;
 					}
 					if (this.relative < 0f)
 					{
-						y4 = this.door2_0;
+						positiveY = this.positiveStartY;
 						this.relative = 0f;
 						this.inProcess = false;
 					}
-					this.doorPositive.localRotation = Quaternion.Euler(zero2.x, y4, zero2.z);
+					this.doorPositive.localRotation = Quaternion.Euler(positiveAngles.x, positiveY, positiveAngles.z);
 				}
 			}
 		}

@@ -47,17 +47,13 @@ public class FloorsManager : MonoBehaviour
 		set
 		{
 			this.f2 = value;
-			Renderer[] array = this.f_renders[2];
-			for (int i = 0; i < array.Length; i++)
+			foreach (Renderer renderer in this.f_renders[2])
 			{
-				Renderer renderer = array[i];
 				renderer.enabled = value;
 			}
-			GameObject[] array2 = this.f_lamps[2];
-			for (int j = 0; j < array2.Length; j++)
+			foreach (GameObject lamp in this.f_lamps[2])
 			{
-				GameObject gameObject = array2[j];
-				gameObject.SetActive(value);
+				lamp.SetActive(value);
 			}
 		}
 	}
@@ -71,17 +67,13 @@ public class FloorsManager : MonoBehaviour
 		set
 		{
 			this.f1 = value;
-			Renderer[] array = this.f_renders[1];
-			for (int i = 0; i < array.Length; i++)
+			foreach (Renderer renderer in this.f_renders[1])
 			{
-				Renderer renderer = array[i];
 				renderer.enabled = value;
 			}
-			GameObject[] array2 = this.f_lamps[1];
-			for (int j = 0; j < array2.Length; j++)
+			foreach (GameObject lamp in this.f_lamps[1])
 			{
-				GameObject gameObject = array2[j];
-				gameObject.SetActive(value);
+				lamp.SetActive(value);
 			}
 		}
 	}
@@ -95,17 +87,13 @@ public class FloorsManager : MonoBehaviour
 		set
 		{
 			this.f0 = value;
-			Renderer[] array = this.f_renders[0];
-			for (int i = 0; i < array.Length; i++)
+			foreach (Renderer renderer in this.f_renders[0])
 			{
-				Renderer renderer = array[i];
 				renderer.enabled = value;
 			}
-			GameObject[] array2 = this.f_lamps[0];
-			for (int j = 0; j < array2.Length; j++)
+			foreach (GameObject lamp in this.f_lamps[0])
 			{
-				GameObject gameObject = array2[j];
-				gameObject.SetActive(value);
+				lamp.SetActive(value);
 			}
 		}
 	}
@@ -120,11 +108,11 @@ public class FloorsManager : MonoBehaviour
 			this.f_renders[i] = this.floors[i].GetComponentsInChildren<Renderer>();
 			// Only lamp GameObjects are switched on and off; the rest of a floor just has its
 			// renderers hidden.
-			LampLight[] componentsInChildren = this.floors[i].GetComponentsInChildren<LampLight>();
-			this.f_lamps[i] = new GameObject[componentsInChildren.Length];
+			LampLight[] lamps = this.floors[i].GetComponentsInChildren<LampLight>();
+			this.f_lamps[i] = new GameObject[lamps.Length];
 			for (int j = 0; j < this.f_lamps[i].Length; j++)
 			{
-				this.f_lamps[i][j] = componentsInChildren[j].gameObject;
+				this.f_lamps[i][j] = lamps[j].gameObject;
 			}
 		}
 	}
