@@ -30,13 +30,11 @@ public class BtnUrl : MonoBehaviour
         {
            // companyName is set in Start, so this relies on Start having run before the button is
            // pressed.
-           string str = companyName;
-
-           if (str != null)
+           if (companyName != null)
            {
                 // A name missing from this table leaves the short result from GetPrivacyPolicyUrl
                 // unchanged, and that is what gets opened.
-                switch (str)
+                switch (companyName)
                 {
 
                   case "dorsatix":
@@ -169,156 +167,154 @@ public class BtnUrl : MonoBehaviour
 
 	public void OpenGameURL()
 	{
-		string empty = string.Empty;
+		string url = string.Empty;
 
 		if (!this.isMoreGames)
 		{
-			string str = companyName;
-			if (str != null && str == "valnonix")
+			if (companyName == "valnonix")
 			{
-				empty = "http://www.amazon.com/gp/mas/dl/android?p=" + Application.bundleIdentifier;
+				url = "http://www.amazon.com/gp/mas/dl/android?p=" + Application.bundleIdentifier;
 			}
 			else
 			{
-				empty = "market://details?id=" + Application.bundleIdentifier;
+				url = "market://details?id=" + Application.bundleIdentifier;
 			}
 		}
 		else
 		{
-            string str2 = companyName;
-			if (str2 != null)
+			if (companyName != null)
 			{
 				// Only "valnonix" goes to Amazon here; every other listed name goes to its Google
 				// Play developer page.
-				switch (str2)
+				switch (companyName)
 				{
 					case "valnonix":
-					empty = "http://www.amazon.com/s/ref=bl_sr_mobile-apps?_encoding=UTF8&field-brandtextbin=Publisher31&node=2350149011";
+					url = "http://www.amazon.com/s/ref=bl_sr_mobile-apps?_encoding=UTF8&field-brandtextbin=Publisher31&node=2350149011";
 					break;
 
 					case "dorsatix":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher01";
+					url = "https://play.google.com/store/apps/developer?id=Publisher01";
 					break;
 
 					case "sydavel":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher02";
+					url = "https://play.google.com/store/apps/developer?id=Publisher02";
 					break;
 
 					case "fenvivo":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher03";
+					url = "https://play.google.com/store/apps/developer?id=Publisher03";
 					break;
 
 					case "zendevex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher04";
+					url = "https://play.google.com/store/apps/developer?id=Publisher04";
 					break;
 
 					case "valdatix":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher05";
+					url = "https://play.google.com/store/apps/developer?id=Publisher05";
 					break;
 
 					case "briberio":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher06";
+					url = "https://play.google.com/store/apps/developer?id=Publisher06";
 					break;
 
 					case "galravo":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher07";
+					url = "https://play.google.com/store/apps/developer?id=Publisher07";
 					break;
 
 					case "quasato":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher08";
+					url = "https://play.google.com/store/apps/developer?id=Publisher08";
 					break;
 
 					case "talnedex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher09";
+					url = "https://play.google.com/store/apps/developer?id=Publisher09";
 					break;
 
 					case "evvenor":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher10";
+					url = "https://play.google.com/store/apps/developer?id=Publisher10";
 					break;
 
 					case "lanridor":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher11";
+					url = "https://play.google.com/store/apps/developer?id=Publisher11";
 					break;
 
 					case "calrolor":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher12";
+					url = "https://play.google.com/store/apps/developer?id=Publisher12";
 					break;
 
 					case "dralevan":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher13";
+					url = "https://play.google.com/store/apps/developer?id=Publisher13";
 					break;
 
 					case "melvevan":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher14";
+					url = "https://play.google.com/store/apps/developer?id=Publisher14";
 					break;
 
 					case "melleto":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher15";
+					url = "https://play.google.com/store/apps/developer?id=Publisher15";
 					break;
 
 					case "talnelor":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher16";
+					url = "https://play.google.com/store/apps/developer?id=Publisher16";
 					break;
 
 					case "galnonor":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher17";
+					url = "https://play.google.com/store/apps/developer?id=Publisher17";
 					break;
 
 					case "lannovex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher18";
+					url = "https://play.google.com/store/apps/developer?id=Publisher18";
 					break;
 
 					case "fensazo":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher19";
+					url = "https://play.google.com/store/apps/developer?id=Publisher19";
 					break;
 
 					case "branonex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher20";
+					url = "https://play.google.com/store/apps/developer?id=Publisher20";
 					break;
 
 					case "zenvidex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher21";
+					url = "https://play.google.com/store/apps/developer?id=Publisher21";
 					break;
 
 					case "torsavia":
-					empty = "https://play.google.com/store/apps/dev?id=1000000000000000022";
+					url = "https://play.google.com/store/apps/dev?id=1000000000000000022";
 					break;
 
 					case "norrotec":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher23";
+					url = "https://play.google.com/store/apps/developer?id=Publisher23";
 					break;
 
 					case "dalbevex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher24";
+					url = "https://play.google.com/store/apps/developer?id=Publisher24";
 					break;
 
 					case "valreza":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher25";
+					url = "https://play.google.com/store/apps/developer?id=Publisher25";
 					break;
 
 					case "calmevex":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher26";
+					url = "https://play.google.com/store/apps/developer?id=Publisher26";
 					break;
 
 					case "obbeza":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher27";
+					url = "https://play.google.com/store/apps/developer?id=Publisher27";
 					break;
 
 					case "ixsaro":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher28";
+					url = "https://play.google.com/store/apps/developer?id=Publisher28";
 					break;
 
 					case "torrovik":
-					empty = "https://play.google.com/store/apps/developer?id=Publisher29";
+					url = "https://play.google.com/store/apps/developer?id=Publisher29";
 					break;
 
 					case "branotor":
-					empty = "https://play.google.com/store/apps/dev?id=1000000000000000030";
+					url = "https://play.google.com/store/apps/dev?id=1000000000000000030";
 					break;
 				}
 			}
 		}
 		// A name not in the table reaches this call with an empty string.
-		Application.OpenURL(empty);
+		Application.OpenURL(url);
 	}
 }

@@ -34,144 +34,144 @@ public class RateAs : MonoBehaviour
 	private string GetEmail()
 	{
 		// Normalised the same way as in BtnUrl so these names line up with its switch labels.
-		string empty = Application.companyName.ToLower().Trim().Replace(" ", string.Empty);
+		string result = Application.companyName.ToLower().Trim().Replace(" ", string.Empty);
 
 
-		if (empty != null)
+		if (result != null)
 		{
-				if (empty == "dorsatix")
+				if (result == "dorsatix")
 				{
-					empty = "contact@publisher01.example";
+					result = "contact@publisher01.example";
 				}
-                else if (empty == "sydavel")
+                else if (result == "sydavel")
 				{
-					empty = "contact@publisher02.example";
+					result = "contact@publisher02.example";
 				}
-                 else if (empty == "fenvivo")
+                 else if (result == "fenvivo")
 				{
-					empty = "contact@publisher03.example";
+					result = "contact@publisher03.example";
 				}
-				else if (empty == "zendevex")
+				else if (result == "zendevex")
 				{
-					empty = "contact@publisher04.example";
+					result = "contact@publisher04.example";
 				}
-				else if (empty == "valdatix")
+				else if (result == "valdatix")
 				{
-					empty = "contact@publisher05.example";
+					result = "contact@publisher05.example";
 				}
-				else if (empty == "briberio")
+				else if (result == "briberio")
 				{
-					empty = "contact@publisher06.example";
+					result = "contact@publisher06.example";
 				}
-                else if (empty == "galravo")
+                else if (result == "galravo")
 				{
-					empty = "contact@publisher07.example";
+					result = "contact@publisher07.example";
 				}
-                else if (empty == "talnedex")
+                else if (result == "talnedex")
 				{
-					empty = "contact@publisher09.example";
+					result = "contact@publisher09.example";
 				}
-				else if (empty == "evvenor")
+				else if (result == "evvenor")
 				{
-					empty = "contact@publisher10.example";
+					result = "contact@publisher10.example";
 				}
-				else if (empty == "lanridor")
+				else if (result == "lanridor")
 				{
-					empty = "contact@publisher11.example";
+					result = "contact@publisher11.example";
 				}
-				else if (empty == "calrolor")
+				else if (result == "calrolor")
 				{
-					empty = "contact@publisher12.example";
+					result = "contact@publisher12.example";
 				}
-				else if (empty == "dralevan")
+				else if (result == "dralevan")
 				{
-					empty = "contact@publisher13.example";
+					result = "contact@publisher13.example";
 
 				}
-				else if (empty == "melvevan")
+				else if (result == "melvevan")
 				{
-					empty = "contact@publisher14.example";
+					result = "contact@publisher14.example";
 				}
-				else if (empty == "melleto")
+				else if (result == "melleto")
 				{
-					empty = "contact@publisher15.example";
+					result = "contact@publisher15.example";
 				}
-				else if (empty == "talnelor")
+				else if (result == "talnelor")
 				{
-					empty = "contact@publisher16.example";
+					result = "contact@publisher16.example";
 				}
-				else if (empty == "galnonor")
+				else if (result == "galnonor")
 				{
-					empty = "contact@publisher17.example";
+					result = "contact@publisher17.example";
 				}
-				else if (empty == "lannovex")
+				else if (result == "lannovex")
 				{
-					empty = "contact@publisher18.example";
+					result = "contact@publisher18.example";
 
 				}
-				else if (empty == "fensazo")
+				else if (result == "fensazo")
 				{
-					empty = "contact@publisher19.example";
+					result = "contact@publisher19.example";
 				}
-				else if (empty == "branonex")
+				else if (result == "branonex")
 				{
-					empty = "contact@publisher20.example";
+					result = "contact@publisher20.example";
 				}
-				else if (empty == "zenvidex")
+				else if (result == "zenvidex")
 				{
-					empty = "contact@publisher21.example";
-				}
-
-				else if (empty == "torsavia")
-				{
-					empty = "contact@publisher22.example";
-				}
-				else if (empty == "norrotec")
-				{
-					empty = "contact@publisher23.example";
-				}
-				else if (empty == "dalbevex")
-				{
-					empty = "contact@publisher24.example";
-				}
-				else if (empty == "valreza")
-				{
-					empty = "contact@publisher25.example";
-				}
-				else if (empty == "calmevex")
-				{
-					empty = "contact@publisher26.example";
-				}
-				else if (empty == "obbeza")
-				{
-					empty = "contact@publisher27.example";
+					result = "contact@publisher21.example";
 				}
 
-				else if (empty == "ixsaro")
+				else if (result == "torsavia")
 				{
-					empty = "contact@publisher28.example";
+					result = "contact@publisher22.example";
 				}
-				else if (empty == "torrovik")
+				else if (result == "norrotec")
 				{
-					empty = "contact@publisher29.example";
+					result = "contact@publisher23.example";
 				}
-				else if (empty == "branotor")
+				else if (result == "dalbevex")
 				{
-					empty = "contact@publisher30.example";
+					result = "contact@publisher24.example";
 				}
-				else if (empty == "quasato")
+				else if (result == "valreza")
 				{
-					empty = "contact@publisher08.example";
+					result = "contact@publisher25.example";
+				}
+				else if (result == "calmevex")
+				{
+					result = "contact@publisher26.example";
+				}
+				else if (result == "obbeza")
+				{
+					result = "contact@publisher27.example";
+				}
+
+				else if (result == "ixsaro")
+				{
+					result = "contact@publisher28.example";
+				}
+				else if (result == "torrovik")
+				{
+					result = "contact@publisher29.example";
+				}
+				else if (result == "branotor")
+				{
+					result = "contact@publisher30.example";
+				}
+				else if (result == "quasato")
+				{
+					result = "contact@publisher08.example";
 				}
 				else 
 				{
 					// An unlisted company gets an empty address, so the mailto link has no
 					// recipient.
-					empty = string.Empty;
+					result = string.Empty;
 				}
 			}
 
-		return empty;
+		return result;
 	}
 
 	/// <summary>
@@ -192,24 +192,12 @@ public class RateAs : MonoBehaviour
 
             // Compared as raw text, unlike the normalised names elsewhere, so exact casing and
             // spaces matter here.
-            string str = Application.companyName;
-
-            if (str != "Amazing Games" && str != "ValnoNix")
+            if (Application.companyName != "Amazing Games" && Application.companyName != "ValnoNix")
             {
                 // 1 to 3 stars open an e-mail draft; 4 or 5 open the store page.
-                bool flag = n < 4;
-                
-                if (flag)
+                if (n < 4)
                 {
-                    Application.OpenURL(string.Concat(new object[]
-                    {
-                        "mailto:",
-                        this.GetEmail(),
-                        "?subject=",
-                        Application.productName,
-                        "&body=I rate this game at ",
-                        n
-                    }));
+                    Application.OpenURL("mailto:" + this.GetEmail() + "?subject=" + Application.productName + "&body=I rate this game at " + n);
                 }
                 else
                 {
