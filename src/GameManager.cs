@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour {
     private TimeSpan currentMissionTime;
     private int previousMinutes = 0;
 
-    int num;
+    int shownSecret;
     public List<GameObject> MonstersFound;
     public List<GameObject> notMonstersFound;
     public List<int> notMonstersFoundint;
@@ -116,28 +116,28 @@ public class GameManager : MonoBehaviour {
         {
             if (notMonstersFoundint[i] == 0)
             {
-                MonstersFound.Add(notMonstersFound[i].gameObject);
+                MonstersFound.Add(notMonstersFound[i]);
             }
         }
         // All entries are hidden and then one is shown: a random entry from MonstersFound, or
         // entry 5 when MonstersFound is empty.
         foreach (var r in notMonstersFound)
         {
-            r.gameObject.SetActive(false);
+            r.SetActive(false);
         }
         if (MonstersFound.Count > 0)
         {
 
-            num = UnityEngine.Random.RandomRange(0, MonstersFound.Count);
-            notMonstersFound[5].gameObject.SetActive(false);
-            MonstersFound[num].gameObject.SetActive(true);
+            shownSecret = UnityEngine.Random.RandomRange(0, MonstersFound.Count);
+            notMonstersFound[5].SetActive(false);
+            MonstersFound[shownSecret].SetActive(true);
             
         }
 
         else
         {
-            num = 5;
-            notMonstersFound[num].gameObject.SetActive(true);
+            shownSecret = 5;
+            notMonstersFound[shownSecret].SetActive(true);
        
         }
         
@@ -272,7 +272,7 @@ public class GameManager : MonoBehaviour {
            if (notMonstersFound.Count - MonstersFound.Count < 4)
            {
                scerets.text = "YOU FOUND " + (notMonstersFound.Count - MonstersFound.Count) + " / 5 SECRETS";
-               PlayerPrefs.SetInt("monster" + notMonstersFound.IndexOf(MonstersFound[num]), 1);
+               PlayerPrefs.SetInt("monster" + notMonstersFound.IndexOf(MonstersFound[shownSecret]), 1);
                
            }
            else scerets.text = "YOU FOUND ALL SECRETS";

@@ -160,11 +160,11 @@ public class HideoutScript : MonoBehaviour
                 var rot = inPoints[step].correspondingDoor.localRotation;
                 if (inPoints[step].isOpening)
                 {
-                    var albl = inPoints[step].limitOpenRotation;
-                    if (!inPoints[step].isPositiveTurn) albl *= -1;
+                    var openAngle = inPoints[step].limitOpenRotation;
+                    if (!inPoints[step].isPositiveTurn) openAngle *= -1;
 
                     inPoints[step].correspondingDoor.localRotation =
-                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, albl, rot.eulerAngles.z), progress);
+                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, openAngle, rot.eulerAngles.z), progress);
                 }
                 else
                 {
@@ -203,11 +203,11 @@ public class HideoutScript : MonoBehaviour
                 var rot = finalOutPoints[step].correspondingDoor.localRotation;
                 if (finalOutPoints[step].isOpening)
                 {
-                    var albl = finalOutPoints[step].limitOpenRotation;
-                    if (!finalOutPoints[step].isPositiveTurn) albl *= -1;
+                    var openAngle = finalOutPoints[step].limitOpenRotation;
+                    if (!finalOutPoints[step].isPositiveTurn) openAngle *= -1;
 
                     finalOutPoints[step].correspondingDoor.localRotation =
-                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, albl, rot.eulerAngles.z), progress);
+                        Quaternion.Lerp(rot, Quaternion.Euler(rot.eulerAngles.x, openAngle, rot.eulerAngles.z), progress);
                 }
                 else
                 {

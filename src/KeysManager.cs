@@ -71,7 +71,7 @@ public class KeysManager : MonoBehaviour
  
         // The first game door on floor 0 stays shut on level 2. On level 3 it is turned back into
         // a card-key lock further down.
-        DoorScript doorToCardKeyN2 = DoorsManager.Instance.doors0.First(d => d.gameDoor == true);
+        DoorScript doorToCardKeyN2 = DoorsManager.Instance.doors0.First(d => d.gameDoor);
         doorToCardKeyN2.lockedForever = true;
  
         foreach(KeyScript key in keys1) key.gameObject.SetActive(key == normalKeyN3Owner || key == normalKeyN2Owner);

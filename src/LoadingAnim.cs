@@ -19,7 +19,7 @@ public class LoadingAnim : MonoBehaviour
 	private void Awake()
 	{
 		// texts must hold at least one entry, or both indexing here and the modulo in Update fail.
-		this.txt = base.GetComponent<Text>();
+		this.txt = GetComponent<Text>();
 		this.txt.text = this.texts[this.i];
 		// Unscaled time keeps the text cycling while Time.timeScale is 0.
 		this.nextTime = Time.unscaledTime + this.delta;

@@ -12,8 +12,8 @@ public class MainMenuView : MonoBehaviour
         if(!showTopPanel)
         {
             Destroy(GameObject.Find("PanelTop"));
-            GameObject.Find("PanelMain").GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
-            GameObject.Find("PanelMain").GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
+            GameObject.Find("PanelMain").GetComponent<RectTransform>().localPosition = Vector3.zero;
+            GameObject.Find("PanelMain").GetComponent<RectTransform>().sizeDelta = Vector2.zero;
         }
     }
 }

@@ -54,12 +54,11 @@ public class MenuManager : MonoBehaviour {
     }
 
     void Awake() {
-        int _levelN = 0;
-        int totalLevels = 1;
+        int unlockedLevels = 1;
         // Only the first level is unlocked. levelLocks must be at least as long as levelButtons.
         for(int i=0; i < levelButtons.Length; i++) {
-            levelButtons[i].interactable = i < totalLevels;
-            levelLocks[i].SetActive(i >= totalLevels);
+            levelButtons[i].interactable = i < unlockedLevels;
+            levelLocks[i].SetActive(i >= unlockedLevels);
         }
         // itemCosts must be at least as long as boosterCosts.
         for(int i=0; i < boosterCosts.Length; i++) {
@@ -67,7 +66,7 @@ public class MenuManager : MonoBehaviour {
         }
         // With no saved gold this starts at 0. Going through the property also fills the labels
         // and item states.
-        money = PlayerPrefs.GetInt("Gold", _levelN);
+        money = PlayerPrefs.GetInt("Gold", 0);
         
         // "MenuWindowN" 1, the default, shows the first screen. 2 opens the second screen and logs
         // a Shop event.

@@ -44,7 +44,7 @@ public class MinimapScript : MonoBehaviour
         }
         
         // The enemy offset from the player is negated to match the map's direction.
-        if((bool)enemy) {
+        if(enemy) {
             enemyRect.anchoredPosition = new Vector2(-1.0f * (enemy.position.x - player.position.x) * pxForUnityMeter, -1.0f *(enemy.position.z - player.position.z) * pxForUnityMeter);
         }
     }

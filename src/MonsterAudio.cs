@@ -33,7 +33,7 @@ public class MonsterAudio : MonoBehaviour
             // Stop cuts any clip still playing so moans do not overlap.
             if(mouth.isPlaying) mouth.Stop();
             mouth.PlayOneShot(clipToPlay);
-            stepsToNextMoan = doesMoanOften ? UnityEngine.Random.Range(7, 11) : UnityEngine.Random.Range(12, 16);;
+            stepsToNextMoan = doesMoanOften ? UnityEngine.Random.Range(7, 11) : UnityEngine.Random.Range(12, 16);
         }
     }
  

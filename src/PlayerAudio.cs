@@ -146,7 +146,7 @@ public class PlayerAudio : MonoBehaviour
             return;
         }
         // Feet alternate. On the first call prevFoot is null, so the left foot plays.
-        AudioSource currentFoot = (footLeft == prevFoot) ? (footRight) : (footLeft);
+        AudioSource currentFoot = footLeft == prevFoot ? footRight : footLeft;
         // Avoids repeating the last clip. First throws unless some clip differs from prevStepClip,
         // so at least two distinct clips are needed.
         AudioClip randomStep = footstepsNormal.OrderBy(random => UnityEngine.Random.Range(0f, 1f)).First((f)=>f != prevStepClip);

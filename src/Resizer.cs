@@ -12,37 +12,37 @@ public class Resizer : MonoBehaviour
 
 	public float h = 3f;
 
-	private float k = 1f;
+	private float designAspect = 1f;
 
-	private Vector3[] vbtn;
+	private Vector3[] startPositions;
 
-	private float cw;
+	private float screenWidth;
 
-	private float ch;
+	private float screenHeight;
 
-	private float ck;
+	private float screenAspect;
 
 	public void ResizeGUI()
 	{
-		this.k = this.w / this.h;
-		this.cw = (float)Screen.width;
-		this.ch = (float)Screen.height;
-		this.ck = this.cw / this.ch;
+		this.designAspect = this.w / this.h;
+		this.screenWidth = Screen.width;
+		this.screenHeight = Screen.height;
+		this.screenAspect = this.screenWidth / this.screenHeight;
 		for (int i = 0; i < this.btn.Length; i++)
 		{
 			// Scales only x by the ratio of aspects: at 16:9 against 4:3, x is multiplied by 1.778
 			// / 1.333 ≈ 1.33.
-			this.btn[i].transform.position = new Vector3(this.vbtn[i].x * this.ck / this.k, this.vbtn[i].y, this.vbtn[i].z);
+			this.btn[i].transform.position = new Vector3(this.startPositions[i].x * this.screenAspect / this.designAspect, this.startPositions[i].y, this.startPositions[i].z);
 		}
 	}
 
 	public void Awake()
 	{
 		// Original positions are saved once, so repeated calls scale from them and never compound.
-		this.vbtn = new Vector3[this.btn.Length];
+		this.startPositions = new Vector3[this.btn.Length];
 		for (int i = 0; i < this.btn.Length; i++)
 		{
-			this.vbtn[i] = this.btn[i].transform.position;
+			this.startPositions[i] = this.btn[i].transform.position;
 		}
 		this.ResizeGUI();
 	}

@@ -15,8 +15,8 @@ public class SimpleSwipe : MonoBehaviour
       float mousePrevY;
 
 	public bool isUnscaledDeltaTime;
-	bool b;
-	float dt;
+	bool isSampling;
+	float sampleTimeLeft;
 	
 	/// <summary>
 	/// Switching off zeros every sample, so no old delta is read afterwards.
@@ -44,8 +44,8 @@ public class SimpleSwipe : MonoBehaviour
 			if (Input.GetMouseButtonDown(0)) 	//нажали левую
 			{
     			// Sampling lasts until release or until this 1000 s countdown runs out.
-    			dt = 1000f;
-   				b = true;
+    			sampleTimeLeft = 1000f;
+   				isSampling = true;
     			dy = 0;	
 			  	
   		    	mouseCurrX = Input.mousePosition.x;
@@ -59,21 +59,21 @@ public class SimpleSwipe : MonoBehaviour
 				// Release turns the component off, so SetIsOn(true) is needed before the next
 				// swipe.
 				isOn = false;
-				b = false;
+				isSampling = false;
    				  dy = 0;
 	    			dx = 0;
 			}
         
-	  		if (dt < 0) 
+	  		if (sampleTimeLeft < 0) 
 	  		{
-   				dt = 0;
-    				b = false;
+   				sampleTimeLeft = 0;
+    				isSampling = false;
    		 	}
      		else
 			{
-	  		    if (isUnscaledDeltaTime) dt -= Time.unscaledDeltaTime;
-			    else dt -= Time.deltaTime;
-				if (b)
+	  		    if (isUnscaledDeltaTime) sampleTimeLeft -= Time.unscaledDeltaTime;
+			    else sampleTimeLeft -= Time.deltaTime;
+				if (isSampling)
 	      		{
 	   		     	mousePrevX = mouseCurrX;
 		    	     	mouseCurrX = Input.mousePosition.x;

@@ -43,7 +43,7 @@ public class SwipePanelLevel : MonoBehaviour
         // Eases towards the target, and speed scales how much of the gap closes each frame.
         px = Mathf.Lerp(px, target.x, Time.deltaTime * speed);
         tr.position = new Vector3(px, tr.position.y, tr.position.z);
-        int width = Screen.width / 2;
+        int rightBorderX = Screen.width / 2;
         
         // Clamping also resets px, so easing continues from the border.
         if (leftBorderX > tr.position.x) 
@@ -51,10 +51,10 @@ public class SwipePanelLevel : MonoBehaviour
             tr.position = new Vector3(leftBorderX, tr.position.y, tr.position.z);
             px = leftBorderX;
         } 
-        else if (tr.position.x > width) 
+        else if (tr.position.x > rightBorderX) 
         {
-            tr.position = new Vector3(width, tr.position.y, tr.position.z);
-            px = width;
+            tr.position = new Vector3(rightBorderX, tr.position.y, tr.position.z);
+            px = rightBorderX;
         }
         
     }     
